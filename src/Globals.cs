@@ -74,13 +74,14 @@ public static class Globals
     }
 
     /// <summary>
-    /// Uses only the last digit, so 11, 12 and 13 become "11st", "12nd", "13rd"; 21 gives "21st", 4
+    /// Uses the last digit, except that 11 to 13 (and 111 to 113...) take "th"; 21 gives "21st", 4
     /// gives "4th".
     /// </summary>
     public static string RankToReadable(int rank)
     {
         int rem = rank % 10;
 
+        if (rank % 100 / 10 == 1) { return rank + "th"; }
         if (rem == 1) { return rank + "st"; }
         if (rem == 2) { return rank + "nd"; }
         if (rem == 3) { return rank + "rd"; }

@@ -158,8 +158,7 @@ public class Main : MonoBehaviour
             Globals.PlayerShipType = selectedShip > 2 ? 2 : selectedShip;
             Debug.Log("BATTLE " + Globals.PlayerShipType);
 
-            // The name is saved only on the non-tutorial path; the first battle after the tutorial
-            // leaves the typed name unsaved.
+            sscManager.SetUserName(uiElements.inputField.text);
             if (!sscManager.tutorialShown)
             {
                 tutorial.StartTutorial(() => {
@@ -170,7 +169,6 @@ public class Main : MonoBehaviour
             else
             {
                 fakeLoading.BannerOpen();
-                sscManager.SetUserName(uiElements.inputField.text);
             }
         }
         else

@@ -11,6 +11,12 @@ public class RoomMessage : MonoBehaviour
     void Awake()
     {
         instance = this;
+        Booster.OnMessageSent += new Booster.SendMessage(AddMessage);
+    }
+
+    void OnDestroy()
+    {
+        Booster.OnMessageSent -= new Booster.SendMessage(AddMessage);
     }
 
     /// <summary>

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Framework.Services.UserService
+{
+    public interface User
+    {
+        string GetUserID();
+        string GetIDFA();
+    }
+}
