@@ -6,10 +6,10 @@ using System.Linq;
 public class GAConfig
 {
     internal string applicationId, userId, idfa, applicationVersion;
-    public void SetApplicationId(string id) { applicationId = id; }
-    public void SetUserId(string id) { userId = id; }
-    public void SetIDFA(string id) { idfa = id; }
-    public void SetApplicationVersion(string version) { applicationVersion = version; }
+    public void SetApplicationId(string id) => applicationId = id;
+    public void SetUserId(string id) => userId = id;
+    public void SetIDFA(string id) => idfa = id;
+    public void SetApplicationVersion(string version) => applicationVersion = version;
 }
 
 public static class GA

@@ -51,7 +51,7 @@ public class LeanTween : MonoBehaviour
     static readonly List<LTDescr> tweens = new List<LTDescr>();
     static LeanTween runner;
 
-    public static LTDescr scale(RectTransform rectTransform, Vector3 to, float time) { return scale(rectTransform.gameObject, to, time); }
+    public static LTDescr scale(RectTransform rectTransform, Vector3 to, float time) => scale(rectTransform.gameObject, to, time);
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
     {
@@ -70,7 +70,7 @@ public class LeanTween : MonoBehaviour
         return Add(gameObject, t.localPosition, new Vector3(0, to), time, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z));
     }
 
-    public static bool isTweening(GameObject gameObject) { return tweens.Exists(d => d.target == gameObject); }
+    public static bool isTweening(GameObject gameObject) => tweens.Exists(d => d.target == gameObject);
 
     static LTDescr Add(GameObject target, Vector3 from, Vector3 to, float time, Action<Vector3> apply)
     {

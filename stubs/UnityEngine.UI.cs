@@ -10,9 +10,9 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction a) { listeners.Add(a); }
-        public void RemoveListener(UnityAction a) { listeners.Remove(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
+        public void AddListener(UnityAction a) => listeners.Add(a);
+        public void RemoveListener(UnityAction a) => listeners.Remove(a);
+        public void RemoveAllListeners() => listeners.Clear();
         /// <summary>Calls a copy of the list, so a listener may remove listeners.</summary>
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
@@ -20,9 +20,9 @@ namespace UnityEngine.Events
     public class UnityEvent<T>
     {
         readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
-        public void AddListener(UnityAction<T> a) { listeners.Add(a); }
-        public void RemoveListener(UnityAction<T> a) { listeners.Remove(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
+        public void AddListener(UnityAction<T> a) => listeners.Add(a);
+        public void RemoveListener(UnityAction<T> a) => listeners.Remove(a);
+        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
     }
 }
