@@ -44,7 +44,7 @@ public abstract class Game : IDisposable
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "stubs", "webhost.py"))) root = Path.GetDirectoryName(root);
             Process host = Process.Start(new ProcessStartInfo("python3", "stubs/webhost.py 0") { WorkingDirectory = root, RedirectStandardOutput = true });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => host.Kill();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => host.Kill(true);
             webHost = "http://127.0.0.1:" + host.StandardOutput.ReadLine();
         }
         Environment.SetEnvironmentVariable("http_proxy", on ? webHost : "http://127.0.0.1:9");
