@@ -47,7 +47,14 @@ public class StoreScoreCoinManager
 
     public string GetUserName() { return userName; }
 
-    public void SetUserName(string name) { userName = name; }
+    /// <summary>
+    /// Kept in PlayerPrefs at once, so the name lasts even when the app ends in battle.
+    /// </summary>
+    public void SetUserName(string name)
+    {
+        userName = name;
+        PlayerPrefs.SetString(USER_NAME_KEY, userName);
+    }
 
     public int GetGameIndex() { return gameIndex; }
 

@@ -51,7 +51,7 @@ public class MenuTests : Game
     {
         Run("type NameInput bob");
         Assert.Equal("BOB", Host.Active<InputField>("NameInput").text);
-        Run("click ConfirmButton", "quit");
+        Run("click ConfirmButton");
         Relaunch();
         Assert.Equal("BOB", Host.Active<InputField>("NameInput").text);
     }
