@@ -59,6 +59,7 @@ public class BoosterChecker : MonoBehaviour
                 AppliedBoosters[i].RevertBoostState();
                 AppliedBoosters[i] = null;
                 AppliedBoosters.Remove(AppliedBoosters[i]);
+                i--;
             }
         }
     }
