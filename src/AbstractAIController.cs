@@ -30,7 +30,7 @@ public abstract class AbstractAIController : ShipMainController
         TagToCompare = TagToCompareAndProcess;
 
         // Each call adds another trigger collider, so this is meant to run once per ship.
-        InitialzeAITriggerZone();
+        InitializeAITriggerZone();
     }
 
     /***************  DESTROYING AI ******************/
@@ -59,7 +59,7 @@ public abstract class AbstractAIController : ShipMainController
 
     /***************  INITIALIZING AI TRIGGER ZONE ***************/
 
-    private void InitialzeAITriggerZone()
+    private void InitializeAITriggerZone()
     {
         CircleCollider2D col = gameObject.AddComponent<CircleCollider2D>();
         col.isTrigger = true;
@@ -130,10 +130,10 @@ public abstract class AbstractAIController : ShipMainController
         // The attack animation plays only when a shot is ready, but Fire is called either way.
         if (IsAnyoneAtRightAngle())
         {
-            if (CannonManagertController.IsCurrentBulletReadyToFire())
+            if (CannonManagerController.IsCurrentBulletReadyToFire())
                 AnimationController.Attack();
 
-            CannonManagertController.Fire();
+            CannonManagerController.Fire();
         }
     }
 

@@ -22,12 +22,12 @@ public class BoosterUI : MonoBehaviour
     void Awake()
     {
         InitialSetup();
-        Booster.OnTransformBoosted += new Booster.Boosted(BoosterListerner);
+        Booster.OnTransformBoosted += new Booster.Boosted(BoosterListener);
     }
 
     void OnDestroy()
     {
-        Booster.OnTransformBoosted -= new Booster.Boosted(BoosterListerner);
+        Booster.OnTransformBoosted -= new Booster.Boosted(BoosterListener);
     }
 
     void InitialSetup()
@@ -57,7 +57,7 @@ public class BoosterUI : MonoBehaviour
         }
     }
 
-    void BoosterListerner(string code, float time)
+    void BoosterListener(string code, float time)
     {
         Debug.Log(code + " " + CodeListener);
         if (code.Equals(CodeListener))

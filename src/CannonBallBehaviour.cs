@@ -57,7 +57,7 @@ public class CannonBallBehaviour : MonoBehaviour
         SessionScoreCoin.sessionInst.AddScore(HitScore);
         if (!ship.CurrentState.Equals(ShipMainController.State.Live))
         {
-            SessionScoreCoin.sessionInst.AddSkunk(1);
+            SessionScoreCoin.sessionInst.AddSunk(1);
             SessionScoreCoin.sessionInst.AddScore(SinkScore);
         }
         if (OnScoreCoinUpdated != null)

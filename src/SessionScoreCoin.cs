@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Per-scene score, hit and skunk tallies. sessionInst is the last instance awakened.
+/// Per-scene score, hit and sunk tallies. sessionInst is the last instance awakened.
 /// </summary>
 public class SessionScoreCoin : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class SessionScoreCoin : MonoBehaviour
     int currentSceneScore;
 
     private int hits;
-    private int skuns;
+    private int sunk;
 
     void Awake()
     {
@@ -24,7 +24,7 @@ public class SessionScoreCoin : MonoBehaviour
     {
         currentSceneScore = 0;
         hits = 0;
-        skuns = 0;
+        sunk = 0;
     }
 
     public void AddScore(int score)
@@ -47,13 +47,13 @@ public class SessionScoreCoin : MonoBehaviour
         return hits;
     }
 
-    public void AddSkunk(int skuns)
+    public void AddSunk(int sunk)
     {
-        this.skuns += skuns;
+        this.sunk += sunk;
     }
 
-    public int GetSkunk()
+    public int GetSunk()
     {
-        return skuns;
+        return sunk;
     }
 }

@@ -20,13 +20,13 @@ public class ShipMainController : MonoBehaviour
     protected int HitPoints = 100;
 
     protected ShipMovementController MovementController;
-    protected CannonManagerController CannonManagertController;
+    protected CannonManagerController CannonManagerController;
     protected ShipAnimationController AnimationController;
 
     void Awake()
     {
         MovementController = GetComponent<ShipMovementController>();
-        CannonManagertController = GetComponent<CannonManagerController>();
+        CannonManagerController = GetComponent<CannonManagerController>();
         AnimationController = GetComponent<ShipAnimationController>();
     }
 
@@ -46,7 +46,7 @@ public class ShipMainController : MonoBehaviour
             MovementController.RotateToSide(horizontal > 0);
 
         if (Input.GetButton("Fire1"))
-            CannonManagertController.Fire();
+            CannonManagerController.Fire();
 
         FrameUpdate();
     }
@@ -78,7 +78,7 @@ public class ShipMainController : MonoBehaviour
             Dictionary<string, string> ga_data = new Dictionary<string, string>();
             ga_data.Add(Globals.GA_SCORE, "" + session.GetScore());
             ga_data.Add(Globals.GA_SHIP_HIT, "" + session.GetHits());
-            ga_data.Add(Globals.GA_SHIP_SUNK, "" + session.GetSkunk());
+            ga_data.Add(Globals.GA_SHIP_SUNK, "" + session.GetSunk());
             GA.TrackEvent(Globals.GAE_GAMEOVER, ga_data);
 
             SceneManager.LoadScene(0);
