@@ -90,7 +90,7 @@ public class LTBezier
 		}
 
 		// Linear interpolation inside the segment. Example: len 100, index 40, target halfway to
-		// index 41 gives 40.5 / 100 = 0.405. u = 1 makes index + 1 step past the array end.
+		// index 41 gives 40.5 / 100 = 0.405.
 		return (index + (targetLength - this.arcLengths [index]) / (this.arcLengths [index + 1] - this.arcLengths [index])) / len;
 	}
 

@@ -63,7 +63,7 @@ public class Tutorial : MonoBehaviour
     {
         for (int i = 0; i < panels.Length; i++)
         {
-            panels[i].SetActive(i == index ? true : false);
+            panels[i].SetActive(i == index);
         }
     }
 
